@@ -1,0 +1,1 @@
+<%@ Application Inherits="SyteNix.Example13.MvcApplication" %>
