@@ -24,7 +24,7 @@ namespace SyteNix.Example13.Controllers
 					if (httpPostedFileBase != null)
 					{
 						string fileName = Path.GetFileName(httpPostedFileBase.FileName);
-						string text = userId + "_" + fileName;
+						string text = Path.GetFileName(userId) + "_" + fileName;
 						httpPostedFileBase.SaveAs(Server.MapPath("/upload/avatar/" + text));
 						FileStream fileStream = new FileStream(Server.MapPath("/upload/avatar/" + text), FileMode.Open, FileAccess.Read);
 						BinaryReader binaryReader = new BinaryReader(fileStream);
@@ -37,7 +37,8 @@ namespace SyteNix.Example13.Controllers
 						text2 += b.ToString();
 						binaryReader.Close();
 						fileStream.Close();
-						if (text2 == "255216" || text2 == "7173" || text2 == "6677" || text2 == "13780")
+						string extension = Path.GetExtension(text).ToLowerInvariant();
+						if ((text2 == "255216" || text2 == "7173" || text2 == "6677" || text2 == "13780") && (extension == ".jpg" || extension == ".jpeg" || extension == ".gif" || extension == ".bmp" || extension == ".png"))
 						{
 							base.Session["FilePath"] = "/upload/avatar/" + text;
 							base.Response.StatusCode = 200;
