@@ -16,17 +16,17 @@ namespace SyteNix.Example13.Controllers
 			{
 				try
 				{
-					if (!Directory.Exists(Server.MapPath("/upload/avatar/")))
+					if (!Directory.Exists(Server.MapPath(folderPath)))
 					{
-						Directory.CreateDirectory(Server.MapPath("/upload/avatar/"));
+						Directory.CreateDirectory(Server.MapPath(folderPath));
 					}
 					HttpPostedFileBase httpPostedFileBase = Request.Files["Filedata"];
 					if (httpPostedFileBase != null)
 					{
 						string fileName = Path.GetFileName(httpPostedFileBase.FileName);
 						string text = Path.GetFileName(userId) + "_" + fileName;
-						httpPostedFileBase.SaveAs(Server.MapPath("/upload/avatar/" + text));
-						FileStream fileStream = new FileStream(Server.MapPath("/upload/avatar/" + text), FileMode.Open, FileAccess.Read);
+						httpPostedFileBase.SaveAs(Server.MapPath(folderPath + text));
+						FileStream fileStream = new FileStream(Server.MapPath(folderPath + text), FileMode.Open, FileAccess.Read);
 						BinaryReader binaryReader = new BinaryReader(fileStream);
 						byte[] array = new byte[2];
 						byte b = binaryReader.ReadByte();
@@ -40,13 +40,13 @@ namespace SyteNix.Example13.Controllers
 						string extension = Path.GetExtension(text).ToLowerInvariant();
 						if ((text2 == "255216" || text2 == "7173" || text2 == "6677" || text2 == "13780") && (extension == ".jpg" || extension == ".jpeg" || extension == ".gif" || extension == ".bmp" || extension == ".png"))
 						{
-							base.Session["FilePath"] = "/upload/avatar/" + text;
+							base.Session["FilePath"] = folderPath + text;
 							base.Response.StatusCode = 200;
 							result = base.Content("上传成功");
 						}
 						else
 						{
-							new FileInfo(Server.MapPath("/upload/avatar/" + text)).Delete();
+							new FileInfo(Server.MapPath(folderPath + text)).Delete();
 							base.Response.StatusCode = 500;
 							result = base.Content("图片非法");
 						}
