@@ -24,29 +24,29 @@ namespace SyteNix.Example13.Controllers
 					if (httpPostedFileBase != null)
 					{
 						string fileName = Path.GetFileName(httpPostedFileBase.FileName);
-						string text = Path.GetFileName(userId) + "_" + fileName;
-						httpPostedFileBase.SaveAs(Server.MapPath(folderPath + text));
-						FileStream fileStream = new FileStream(Server.MapPath(folderPath + text), FileMode.Open, FileAccess.Read);
+						string avatarName = Path.GetFileName(userId) + "_" + fileName;
+						httpPostedFileBase.SaveAs(Server.MapPath(folderPath + avatarName));
+						FileStream fileStream = new FileStream(Server.MapPath(folderPath + avatarName), FileMode.Open, FileAccess.Read);
 						BinaryReader binaryReader = new BinaryReader(fileStream);
 						byte[] array = new byte[2];
 						byte b = binaryReader.ReadByte();
 						array[0] = b;
-						string text2 = b.ToString();
+						string fileHeader = b.ToString();
 						b = binaryReader.ReadByte();
 						array[1] = b;
-						text2 += b.ToString();
+						fileHeader += b.ToString();
 						binaryReader.Close();
 						fileStream.Close();
-						string extension = Path.GetExtension(text).ToLowerInvariant();
-						if ((text2 == "255216" || text2 == "7173" || text2 == "6677" || text2 == "13780") && (extension == ".jpg" || extension == ".jpeg" || extension == ".gif" || extension == ".bmp" || extension == ".png"))
+						string extension = Path.GetExtension(avatarName).ToLowerInvariant();
+						if ((fileHeader == "255216" || fileHeader == "7173" || fileHeader == "6677" || fileHeader == "13780") && (extension == ".jpg" || extension == ".jpeg" || extension == ".gif" || extension == ".bmp" || extension == ".png"))
 						{
-							base.Session["FilePath"] = folderPath + text;
+							base.Session["FilePath"] = folderPath + avatarName;
 							base.Response.StatusCode = 200;
 							result = base.Content("上传成功");
 						}
 						else
 						{
-							new FileInfo(Server.MapPath(folderPath + text)).Delete();
+							new FileInfo(Server.MapPath(folderPath + avatarName)).Delete();
 							base.Response.StatusCode = 500;
 							result = base.Content("图片非法");
 						}
