@@ -28,12 +28,9 @@ namespace SyteNix.Example13.Controllers
 						httpPostedFileBase.SaveAs(Server.MapPath(folderPath + avatarName));
 						FileStream fileStream = new FileStream(Server.MapPath(folderPath + avatarName), FileMode.Open, FileAccess.Read);
 						BinaryReader binaryReader = new BinaryReader(fileStream);
-						byte[] array = new byte[2];
 						byte b = binaryReader.ReadByte();
-						array[0] = b;
 						string fileHeader = b.ToString();
 						b = binaryReader.ReadByte();
-						array[1] = b;
 						fileHeader += b.ToString();
 						binaryReader.Close();
 						fileStream.Close();
