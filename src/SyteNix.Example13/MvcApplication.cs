@@ -12,7 +12,7 @@ namespace SyteNix.Example13
 
 		public static void RegisterRoutes(RouteCollection routes)
 		{
-			routes.IgnoreRoute("{resource}.axd/{*pathInfo}", null);
+			routes.IgnoreRoute("{resource}.axd/{*pathInfo}");
 			routes.MapRoute("Default", "{controller}/{action}/{id}", new
 			{
 				controller = "User",
@@ -24,8 +24,8 @@ namespace SyteNix.Example13
 		protected void Application_Start()
 		{
 			AreaRegistration.RegisterAllAreas();
-			MvcApplication.RegisterGlobalFilters(GlobalFilters.Filters);
-			MvcApplication.RegisterRoutes(RouteTable.Routes);
+			RegisterGlobalFilters(GlobalFilters.Filters);
+			RegisterRoutes(RouteTable.Routes);
 		}
 	}
 }
